@@ -42,5 +42,45 @@ namespace Filter
 
 		public Declicker()
 		{ }
+
+		/// <summary>
+		/// Entfernt Knackser aus einem Block im Wavelet-Bereich (WaveletDaubechies53, N Zeilen, 2
+		/// Kanäle). Stufe s hat ihre Detailwerte in den Zeilen N/2^(s+1) bis N/2^s - 1; die
+		/// Knacklänge gibt an, wie viele Stufen, von der feinsten an, durchsucht werden. Ein Wert,
+		/// der um mehr als 100/Empfindlichkeit mal über dem mittleren Betrag seiner Stufe und seines
+		/// Kanals liegt, gilt als Knackser und wird auf diesen mittleren Betrag zurückgesetzt. Der
+		/// grobe Rest vorne bleibt, wie er ist. Mit KnacksHören wird nur das Entfernte geliefert.
+		/// </summary>
+		public double[,] Entknacken(double[,] Eingang)
+		{
+			if (!ein)
+				return Eingang;
+			int Zeilen = Eingang.GetLength(0);
+			double[,] Ausgang = (double[,])Eingang.Clone();
+			double[,] Knackse = new double[Zeilen, 2];
+			for (int Stufe = 0; Stufe < knacklänge; Stufe++)
+			{
+				int Anfang = Zeilen >> (Stufe + 1);
+				int Ende = Zeilen >> Stufe;
+				for (int Kanal = 0; Kanal < 2; Kanal++)
+				{
+					double Mittel = 0;
+					for (int i = Anfang; i < Ende; i++)
+						Mittel += Math.Abs(Eingang[i, Kanal]);
+					Mittel /= Ende - Anfang;
+					double Schwelle = Mittel * 100 / empfindlichkeit;
+					for (int i = Anfang; i < Ende; i++)
+					{
+						double Wert = Eingang[i, Kanal];
+						if (Math.Abs(Wert) > Schwelle)
+						{
+							Ausgang[i, Kanal] = Math.Sign(Wert) * Mittel;
+							Knackse[i, Kanal] = Wert - Ausgang[i, Kanal];
+						}
+					}
+				}
+			}
+			return knacksHören ? Knackse : Ausgang;
+		}
 	}
 }

@@ -204,5 +204,77 @@ namespace Filter
 			filterschwelleGeregelt = new double[längeSchwelle];
 			eq_werte = new double[längeSchwelle];
 		}
+
+		/// <summary>
+		/// Senkt im Betragsspektrum eines Blockes alles ab, was nicht deutlich über der
+		/// Rauschschwelle liegt. Betrag hat die Länge N (die zwei Kanäle als Real- und Imaginärteil),
+		/// BetragHalb ist der gefaltete Betrag (Halbbin i = Bin i + Bin N-i). Die Verstärkung von
+		/// Halbbin i gilt für Bin i und Bin N-i gleich, so bleiben links und rechts getrennt.
+		/// </summary>
+		public double[] Entrauschen(double[] Betrag, double[] BetragHalb)
+		{
+			if (!ein)
+				return Betrag;
+
+			// Untere Hüllkurve des Spektrums: die lokalen Minima verbunden und geglättet.
+			MinimaRoh = arrayAnalyse.LocaleMinimaVerbinden(BetragHalb);
+			Minima = arrayAnalyse.Glättung(MinimaRoh, glättungsfolge);
+
+			// Der Schwelle von Block zu Block folgen: beim Steigen um Anstieg Prozent des
+			// Abstandes, beim Fallen um ein Abfall-tel davon. Eingefroren bleibt sie, wie sie ist.
+			// Die neue Schwelle kommt in ein neues Array, denn ein von außen gesetztes gehört dem
+			// Aufrufer.
+			if (!einfrieren)
+			{
+				double[] neu = new double[längeSchwelle];
+				for (int i = 0; i < längeSchwelle; i++)
+				{
+					double Abstand = Minima[i] - filterschwelle[i];
+					neu[i] = filterschwelle[i] + (Abstand > 0 ? Abstand * anstieg / 100 : Abstand / abfall);
+				}
+				filterschwelle = neu;
+			}
+
+			// 78er Schellackplatten tragen oberhalb eines Achtels der Abtastrate kaum Musik, nur
+			// Rauschen: dort wird die Schwelle mindestens auf den mittleren Betrag dieses oberen
+			// Bereiches (ObererMittelwert) gehoben, so dass nur deutlich Lauteres bleibt.
+			int ObererBereich = längeSchwelle / 4;
+			ObererMittelwert = 0;
+			for (int i = ObererBereich; i < längeSchwelle; i++)
+				ObererMittelwert += BetragHalb[i];
+			ObererMittelwert /= längeSchwelle - ObererBereich;
+
+			double[] Verstärkung = new double[längeSchwelle];
+			for (int i = 0; i < längeSchwelle; i++)
+			{
+				double Schwelle = filterschwelle[i];
+				if (schellack && i >= ObererBereich)
+					Schwelle = Math.Max(Schwelle, ObererMittelwert);
+				// Was Vollaussteuerung erreicht, gilt nie als Rauschen.
+				filterschwelleGeregelt[i] = Math.Min(Schwelle * schwelleRegler, auflösung);
+
+				// Übergang von der Schwelle (Rauschdämpfung) bis zum (1 + 1/Steilheit)-fachen
+				// der Schwelle (unverändert).
+				double Anteil = 1;
+				if (filterschwelleGeregelt[i] > 0)
+					Anteil = Math.Max(0, Math.Min(1, (BetragHalb[i] / filterschwelleGeregelt[i] - 1) * steilheit));
+				double g = rauschdämpfung + (1 - rauschdämpfung) * Anteil;
+				if (rauschen)
+					g = 1 - g;
+				if (eq_ein)
+					g *= eq_werte[i];
+				Verstärkung[i] = g;
+			}
+
+			double[] Ausgang = new double[längeBetrag];
+			Ausgang[0] = Betrag[0] * Verstärkung[0];
+			for (int i = 1; i < längeSchwelle; i++)
+			{
+				Ausgang[i] = Betrag[i] * Verstärkung[i];
+				Ausgang[längeBetrag - i] = Betrag[längeBetrag - i] * Verstärkung[i];
+			}
+			Ausgang[längeSchwelle] = Betrag[längeSchwelle] * Verstärkung[längeSchwelle - 1];
+			return Ausgang;
+		}
 	}
 }

@@ -2572,6 +2572,8 @@ namespace Rillenputz
 		
 		private void menuItem_Hilfe_Info_Click(object sender, System.EventArgs e)
 		{
+			if( info.IsDisposed )
+				info = new Dialog.Info();
 			info.Show();
 		}
 

@@ -225,6 +225,72 @@ namespace Transformationen.FFT
 
     #region FFT -Routinen
     /// <summary>
+    /// Fouriertransformation eines zweikanaligen Blockes: Spalte 0 ist der Realteil, Spalte 1 der
+    /// Imaginärteil, so trägt eine komplexe FFT beide Kanäle. Jede Zeile wird mit dem Eingangsfenster
+    /// gewichtet und das Ergebnis durch die Sampellänge geteilt, so dass der gefaltete Betrag eines
+    /// Sinus seine Amplitude in Sampelwerten ergibt.
+    /// </summary>
+    /// <param name="Eingang">die Daten [Sampellänge,2]</param>
+    /// <returns>das komplexe Spektrum [Sampellänge,2]</returns>
+    public double[,] Transformieren(double[,] Eingang)
+    {
+      double[,] Ausgang = Schmetterlinge(Eingang, FensterEingang, -1);
+      for (Int32 i = 0; i < Sampellänge; i++)
+      {
+        Ausgang[i,0] /= Sampellänge;
+        Ausgang[i,1] /= Sampellänge;
+      }
+      return Ausgang;
+    }
+
+    /// <summary>
+    /// Radix-2-FFT mit den Tabellen der Klasse. Die Eingangsdaten werden mit dem Fenster gewichtet
+    /// (null: ungewichtet) in die bitumgekehrte Reihenfolge (Index_Fertig) gebracht; Vorzeichen -1
+    /// rechnet die FFT, +1 die inverse FFT (ohne Skalierung).
+    /// </summary>
+    private double[,] Schmetterlinge(double[,] Eingang, double[] Fenster, Int32 Vorzeichen)
+    {
+      if (Sampellänge != Eingang.Length/2)
+      {
+        throw new   Exception("Transformationen.FFT.dll" +
+                              "     Die Länge des übergebenen Arrays entspricht nicht der vereinbarten Länge von "
+                               + Sampellänge.ToString() + "!");
+      }
+      double[,] Daten = new double[Sampellänge,2];
+      for (Int32 i = 0; i < Sampellänge; i++)
+      {
+        Int32 j = Index_Fertig[i];
+        double Gewicht = (Fenster == null) ? 1 : Fenster[j];
+        Daten[i,0] = Eingang[j,0]*Gewicht;
+        Daten[i,1] = Eingang[j,1]*Gewicht;
+      }
+      // Blocks of length 2, 4, ... N; the twiddle factor of position k in a block of length L is
+      // the table entry k*N/L, since the tables step 2*pi/N.
+      for (Int32 Länge = 2; Länge <= Sampellänge; Länge *= 2)
+      {
+        Int32 Hälfte = Länge/2;
+        Int32 Schritt = Sampellänge/Länge;
+        for (Int32 Block = 0; Block < Sampellänge; Block += Länge)
+        {
+          for (Int32 k = 0; k < Hälfte; k++)
+          {
+            double Wr = COS[k*Schritt];
+            double Wi = Vorzeichen*JSIN[k*Schritt];
+            Int32 o = Block + k;
+            Int32 u = o + Hälfte;
+            double Tr = Daten[u,0]*Wr - Daten[u,1]*Wi;
+            double Ti = Daten[u,0]*Wi + Daten[u,1]*Wr;
+            Daten[u,0] = Daten[o,0] - Tr;
+            Daten[u,1] = Daten[o,1] - Ti;
+            Daten[o,0] += Tr;
+            Daten[o,1] += Ti;
+          }
+        }
+      }
+      return Daten;
+    }
+
+    /// <summary>
     /// Berechnet aus dem Komplexen array eines Frequenzspektrums den Betrag.
     /// Hier werden alle FFT-Punkte unter Einbeziehung der Symetrie zurückgegeben
     /// </summary>
@@ -379,6 +445,23 @@ namespace Transformationen.FFT
 
 
     #region IFFT-Routinen
+
+    /// <summary>
+    /// Inverse Fouriertransformation (ohne weitere Skalierung); danach wird jede Zeile mit dem
+    /// Ausgangsfenster gewichtet. Spalte 0 ist der Realteil, Spalte 1 der Imaginärteil.
+    /// </summary>
+    /// <param name="FFT_Komplex">das komplexe Spektrum [Sampellänge,2]</param>
+    /// <returns>die Daten [Sampellänge,2]</returns>
+    public double[,] TransformierenInvers(double[,] FFT_Komplex)
+    {
+      double[,] Ausgang = Schmetterlinge(FFT_Komplex, null, 1);
+      for (Int32 i = 0; i < Sampellänge; i++)
+      {
+        Ausgang[i,0] *= FensterAusgang[i];
+        Ausgang[i,1] *= FensterAusgang[i];
+      }
+      return Ausgang;
+    }
 
     /// <summary>
     /// Setzt aus Betrag und Phase das komplexe Frequenzspektrum zusammen
