@@ -47,8 +47,9 @@ namespace Filter
 		/// Entfernt Knackser aus einem Block im Wavelet-Bereich (WaveletDaubechies53, N Zeilen, 2
 		/// Kanäle). Stufe s hat ihre Detailwerte in den Zeilen N/2^(s+1) bis N/2^s - 1; die
 		/// Knacklänge gibt an, wie viele Stufen, von der feinsten an, durchsucht werden. Ein Wert,
-		/// der um mehr als 100/Empfindlichkeit mal über dem mittleren Betrag seiner Stufe und seines
-		/// Kanals liegt, gilt als Knackser und wird auf diesen mittleren Betrag zurückgesetzt. Der
+		/// dessen Betrag den mittleren Betrag seiner Stufe und seines Kanals um mehr als das
+		/// 50/Empfindlichkeit-fache davon übersteigt, gilt als Knackser und wird auf diesen
+		/// mittleren Betrag zurückgesetzt. Der
 		/// grobe Rest vorne bleibt, wie er ist. Mit KnacksHören wird nur das Entfernte geliefert.
 		/// </summary>
 		public double[,] Entknacken(double[,] Eingang)
@@ -68,7 +69,7 @@ namespace Filter
 					for (int i = Anfang; i < Ende; i++)
 						Mittel += Math.Abs(Eingang[i, Kanal]);
 					Mittel /= Ende - Anfang;
-					double Schwelle = Mittel * 100 / empfindlichkeit;
+					double Schwelle = Mittel * (1 + 50 / empfindlichkeit);
 					for (int i = Anfang; i < Ende; i++)
 					{
 						double Wert = Eingang[i, Kanal];

@@ -2583,6 +2583,11 @@ namespace Rillenputz
 			{
 				System.Diagnostics.Process CM = new System.Diagnostics.Process();
 				CM.StartInfo.FileName        = PfadHilfe;
+				if( Environment.OSVersion.Platform == PlatformID.Unix )
+				{ // Mono startet nur Programme: das Dokument geht über xdg-open an den Desktop
+					CM.StartInfo.FileName    = "xdg-open";
+					CM.StartInfo.Arguments   = "\"" + PfadHilfe + "\"";
+				}
 				CM.StartInfo.WindowStyle     = System.Diagnostics.ProcessWindowStyle.Maximized;
 				CM.Start();
 			}
