@@ -49,8 +49,8 @@ namespace Filter
 		/// Knacklänge gibt an, wie viele Stufen, von der feinsten an, durchsucht werden. Ein Wert,
 		/// dessen Betrag den mittleren Betrag seiner Stufe und seines Kanals um mehr als das
 		/// 50/Empfindlichkeit-fache davon übersteigt, gilt als Knackser und wird auf diesen
-		/// mittleren Betrag zurückgesetzt. Der
-		/// grobe Rest vorne bleibt, wie er ist. Mit KnacksHören wird nur das Entfernte geliefert.
+		/// mittleren Betrag zurückgesetzt. Der grobe Rest vorne bleibt, wie er ist. Mit KnacksHören
+		/// wird nur das Entfernte geliefert.
 		/// </summary>
 		public double[,] Entknacken(double[,] Eingang)
 		{

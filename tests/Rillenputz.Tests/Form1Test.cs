@@ -206,9 +206,15 @@ namespace Rillenputz.Tests
 			Assert.Equal("Stop", Feld<Button>("button_Vorschau").Text);
 			Pumpen(() => false, 600);
 			Assert.True((int)spitze.GetValue(Feld<Display.LevelMeter>("levelMeter")) > 0);
+			Assert.True(schieber.Value > anfang + 4096);
+			// an eine Stelle springen und dort als Rauschprobe stehen bleiben
+			Feld<CheckBox>("checkBox_Rauschprobe").Checked = true;
+			schieber.Value = anfang + 40000;
+			Klick("trackBar_Vorschau_Scroll");
+			Pumpen(() => false, 300);
+			Assert.Equal(anfang + 40000, schieber.Value);
 			Klick("button_Vorschau_Click");
 			Assert.Equal("Vorschau", Feld<Button>("button_Vorschau").Text);
-			Assert.True(schieber.Value > anfang + 4096);
 		}
 
 		[Fact]
