@@ -250,6 +250,23 @@ namespace Rillenputz.Tests
 		}
 
 		[Fact]
+		public void PegelUndNormalisieren()
+		{
+			Öffnen(WavSchreiben("leise.wav", 2, 44100, 20000, Ton));
+			Feld<TrackBar>("trackBar_Pegel").Value = -12; // -6 dB
+			short[] aus = WavLesen(Filtern());
+			for (int i = 2048; i < 10000; i++)
+				Assert.InRange(aus[2 * (i + 2048)] - (short)Ton(i, 0) * Math.Pow(10, -6 / 20.0), -1, 1);
+
+			Öffnen(WavSchreiben("normal.wav", 2, 44100, 20000, Ton));
+			Feld<CheckBox>("checkBox_Normalisieren").Checked = true;
+			aus = WavLesen(Filtern());
+			// die lauteste Stelle auf Vollaussteuerung, der rechte Kanal im selben Verhältnis
+			Assert.InRange(aus.Max(w => Math.Abs((int)w)), 32767, 32768);
+			Assert.InRange(Enumerable.Range(0, aus.Length / 2).Max(i => Math.Abs((int)aus[2 * i + 1])), 3000 * 32768 / 8000 - 50, 3000 * 32768 / 8000 + 50);
+		}
+
+		[Fact]
 		public void QuelleAlsZielWirdAbgelehnt()
 		{
 			string quelle = WavSchreiben("quelle.wav", 2, 44100, 20000, Ton);
