@@ -239,10 +239,13 @@ namespace Filter
 			// Rauschen: dort wird die Schwelle mindestens auf den mittleren Betrag dieses oberen
 			// Bereiches (ObererMittelwert) gehoben, so dass nur deutlich Lauteres bleibt.
 			int ObererBereich = längeSchwelle / 4;
-			ObererMittelwert = 0;
-			for (int i = ObererBereich; i < längeSchwelle; i++)
-				ObererMittelwert += BetragHalb[i];
-			ObererMittelwert /= längeSchwelle - ObererBereich;
+			if (schellack)
+			{
+				ObererMittelwert = 0;
+				for (int i = ObererBereich; i < längeSchwelle; i++)
+					ObererMittelwert += BetragHalb[i];
+				ObererMittelwert /= längeSchwelle - ObererBereich;
+			}
 
 			double[] Verstärkung = new double[längeSchwelle];
 			for (int i = 0; i < längeSchwelle; i++)

@@ -95,14 +95,15 @@ namespace Rillenputz.Tests
 
 		static IEnumerable<string> Beschriftungen(Control c) { return Alle(c).Select(k => k.Text); }
 
-		T Feld<T>(string name)
+		T Feld<T>(string name, Form1 fenster = null)
 		{
-			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fenster ?? form);
 		}
 
-		void Klick(string handler)
+		void Klick(string handler, Form1 fenster = null)
 		{
-			typeof(Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+			fenster = fenster ?? form;
+			typeof(Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fenster, new object[] { fenster, EventArgs.Empty });
 		}
 
 		static void Pumpen(Func<bool> bis, int ms)
@@ -323,10 +324,10 @@ namespace Rillenputz.Tests
 			using (var neu = new Form1())
 			{
 				neu.Show();
-				liste = (ListBox)typeof(Form1).GetField("listBox_Einstellung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(neu);
+				liste = Feld<ListBox>("listBox_Einstellung", neu);
 				Assert.Equal(new object[] { "Platte" }, liste.Items.Cast<object>());
 				liste.SelectedItem = "Platte";
-				typeof(Form1).GetMethod("button_einstellung_löschen_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(neu, new object[] { neu, EventArgs.Empty });
+				Klick("button_einstellung_löschen_Click", neu);
 				Assert.Empty(liste.Items);
 			}
 			using (var datei = File.OpenRead("Vorgaben.data"))
