@@ -71,10 +71,9 @@ namespace ArrayMath
             double Temp = 0;
             for (int i = 0; i < Elemente; i++) {
                 Temp = 0;
-                // The window runs from -Koeff/2 up to Koeff/2 - 1, so for odd Koeff the last
-                // coefficient is never used, and for Koeff=1 the loop body never runs and every
-                // output is 0.
-                for (int j = -Koeff / 2; j < Koeff / 2; j++) {
+                // The window runs from -Koeff/2 up to Koeff - Koeff/2 - 1, so every coefficient
+                // is used once, for odd Koeff too (Koeff=3: -1..1, Koeff=1: 0).
+                for (int j = -Koeff / 2; j < Koeff - Koeff / 2; j++) {
                     if (i + j >= 0 && i + j < Elemente) Temp += Eingang[i + j] * Glättungsfunktion[j + Koeff / 2];
                     // Outside the range the mirrored sample i - j is used instead, e.g. i=0, j=-2
                     // reads Eingang[2]. This stays in range only because Elemente >= Koeff was
@@ -104,7 +103,7 @@ namespace ArrayMath
             for (int k = 0; k < Spalten; k++) {
                 for (int i = 0; i < Zeilen; i++) {
                     Temp = 0;
-                    for (int j = -Koeff / 2; j < Koeff / 2; j++) {
+                    for (int j = -Koeff / 2; j < Koeff - Koeff / 2; j++) {
                         if (i + j >= 0 && i + j < Zeilen) Temp += Eingang[i + j,k] * Glättungsfunktion[j + Koeff / 2];
                         // Same edge mirroring as in the vector version, applied per column k.
                         if (i + j < 0 || i + j >= Zeilen) Temp += Eingang[i - j,k] * Glättungsfunktion[j + Koeff / 2];
@@ -169,30 +168,30 @@ namespace ArrayMath
             double Diff = 0;
             double Steigung = 0;
             bool MinimumVorhergehend = false;
-            double AnfangsY = 0;
+            double AnfangsY = Eingang[0];
             int AnfangsX = 0;
-            // The interpolated line starts at 0 here, not at Eingang[0], while AnfangsY also
-            // starts at 0.
-            Ausgang[0] = 0;
-            // Needs at least one element, otherwise Ausgang[0] throws; a single element returns
-            // {0}.
+            Ausgang[0] = Eingang[0];
+            // Needs at least one element, otherwise Eingang[0] throws; a single element returns
+            // itself.
             for (int i = 1; i < Elemente; i++) {
                 // The flag is set from the previous step's difference, so a minimum is only
                 // recognised one step after the falling edge.
                 if (Diff < 0) MinimumVorhergehend = true;
                 Diff = Eingang[i] - Eingang[i - 1];
                 // A segment closes at a local minimum at i-1 (falling then not falling) or at the
-                // last index, so the final point itself is never written.
+                // last point, which ends the line.
                 if (i == Elemente - 1 || (MinimumVorhergehend && Diff >= 0)) {
-                    // Slope from the last anchor to the point at i-1. Example: anchor (0, 0),
-                    // Eingang[3]=6 gives Steigung 2. When i-1 equals AnfangsX the divisor is 0 and
-                    // the slope becomes infinite or NaN.
-                    Steigung = (Eingang[i - 1] - AnfangsY) / (i - 1 - AnfangsX);
+                    int Ende = (MinimumVorhergehend && Diff >= 0) ? i - 1 : i;
+                    // Slope from the last anchor to the end point. Example: anchor (0, 0),
+                    // Eingang[3]=6 gives Steigung 2.
+                    Steigung = (Eingang[Ende] - AnfangsY) / (Ende - AnfangsX);
                     // Each value is built on the one before it, so the line is filled from
-                    // AnfangsX+1 up to i-1.
-                    for (int j = AnfangsX+1; j < i; j++) { Ausgang[j] = Ausgang[j - 1] + Steigung; }
-                    AnfangsY = Eingang[i-1]; AnfangsX = i-1;                        
+                    // AnfangsX+1 up to Ende.
+                    for (int j = AnfangsX+1; j <= Ende; j++) { Ausgang[j] = Ausgang[j - 1] + Steigung; }
+                    AnfangsY = Eingang[Ende]; AnfangsX = Ende;
                     MinimumVorhergehend = false;
+                    // A minimum just before the last point leaves one step to it.
+                    if (Ende < i && i == Elemente - 1) Ausgang[i] = Eingang[i];
                 }
             }
             return Ausgang;
@@ -212,9 +211,10 @@ namespace ArrayMath
             for (int i = 1; i < Elemente; i++) {
                 if (Diff < 0) MinimumVorhergehend = true;
                 Diff = Eingang[i] - Eingang[i - 1];
-                // Only the found minima and the last-but-one element are copied; all other entries
-                // stay at 0.
-                if (i == Elemente - 1 || (MinimumVorhergehend && Diff >= 0)) { Ausgang[i - 1] = Eingang[i - 1]; MinimumVorhergehend = false; }
+                // Only the found minima are copied, the last element when it falls to the end;
+                // all other entries stay at 0.
+                if (MinimumVorhergehend && Diff >= 0) { Ausgang[i - 1] = Eingang[i - 1]; MinimumVorhergehend = false; }
+                if (i == Elemente - 1 && Diff < 0) Ausgang[i] = Eingang[i];
             }
             return Ausgang;
         }
@@ -229,7 +229,7 @@ namespace ArrayMath
             double Diff = 0;
             double Steigung = 0;
             bool MaximumVorhergehend = false;
-            // Unlike the minimum version, the line starts at the real first value.
+            // As in the minimum version, the line starts at the real first value.
             double AnfangsY = Eingang[0];
             int AnfangsX = 0;
             Ausgang[0] = Eingang[0];
@@ -238,11 +238,14 @@ namespace ArrayMath
                 if (Diff > 0) MaximumVorhergehend = true;
                 Diff = Eingang[i] - Eingang[i - 1];
                 if (i == Elemente - 1 || (MaximumVorhergehend && Diff <= 0)) {
-                    // Divisor 0 when i-1 equals AnfangsX, as in the minimum version.
-                    Steigung = (Eingang[i - 1] - AnfangsY) / (i - 1 - AnfangsX);
-                    for (int j = AnfangsX + 1; j < i; j++) { Ausgang[j] = Ausgang[j - 1] + Steigung; }
-                    AnfangsY = Eingang[i - 1]; AnfangsX = i - 1;
+                    // The segment ends at the maximum at i-1 or at the last point, as in the
+                    // minimum version.
+                    int Ende = (MaximumVorhergehend && Diff <= 0) ? i - 1 : i;
+                    Steigung = (Eingang[Ende] - AnfangsY) / (Ende - AnfangsX);
+                    for (int j = AnfangsX + 1; j <= Ende; j++) { Ausgang[j] = Ausgang[j - 1] + Steigung; }
+                    AnfangsY = Eingang[Ende]; AnfangsX = Ende;
                     MaximumVorhergehend = false;
+                    if (Ende < i && i == Elemente - 1) Ausgang[i] = Eingang[i];
                 }
             }
             return Ausgang;
@@ -263,7 +266,8 @@ namespace ArrayMath
                 Diff = Eingang[i] - Eingang[i - 1];
                 // Plateaus count as ending a rise, because Diff <= 0 also catches equal
                 // neighbours.
-                if (i == Elemente - 1 || (MaximumVorhergehend && Diff <= 0)) { Ausgang[i - 1] = Eingang[i - 1]; MaximumVorhergehend = false; }
+                if (MaximumVorhergehend && Diff <= 0) { Ausgang[i - 1] = Eingang[i - 1]; MaximumVorhergehend = false; }
+                if (i == Elemente - 1 && Diff > 0) Ausgang[i] = Eingang[i];
             }
             return Ausgang;
         }

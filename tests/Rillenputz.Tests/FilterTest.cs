@@ -77,6 +77,36 @@ namespace Rillenputz.Tests
 		}
 	}
 
+	public class ArrayAnalyseTest
+	{
+		readonly ArrayMath.ArrayAnalyse analyse = new ArrayMath.ArrayAnalyse();
+
+		[Fact]
+		public void GlättungMitUngeraderLängeNutztJedenKoeffizienten()
+		{
+			double[] rampe = { 1, 2, 3, 4, 5, 6 };
+			Assert.Equal(rampe, analyse.Glättung(rampe, new double[] { 1 }));
+			double[] glatt = analyse.Glättung(rampe, new double[] { 0.25, 0.5, 0.25 });
+			var matrix = new double[6, 2];
+			for (int i = 0; i < 6; i++) { matrix[i, 0] = rampe[i]; matrix[i, 1] = 10; }
+			double[,] spalten = analyse.Glättung(matrix, new double[] { 0.25, 0.5, 0.25 });
+			for (int i = 1; i < 5; i++)
+			{
+				Assert.Equal(rampe[i], glatt[i], 9);
+				Assert.Equal(rampe[i], spalten[i, 0], 9);
+				Assert.Equal(10, spalten[i, 1], 9);
+			}
+		}
+
+		[Fact]
+		public void ExtremaVerbindenVomErstenBisZumLetztenWert()
+		{
+			Assert.Equal(new double[] { 5, 1, 1.5, 2, 2.5, 3 }, analyse.LocaleMinimaVerbinden(new double[] { 5, 1, 4, 2, 6, 3 }));
+			Assert.Equal(new double[] { 5, 1, 1.5, 2, 6 }, analyse.LocaleMinimaVerbinden(new double[] { 5, 1, 4, 2, 6 }));
+			Assert.Equal(new double[] { 1, 5, 5.5, 6, 5, 4 }, analyse.LocaleMaximaVerbinden(new double[] { 1, 5, 2, 6, 3, 4 }));
+		}
+	}
+
 	public class DenoiserTest
 	{
 		const int N = 4096;
