@@ -1360,13 +1360,21 @@ namespace Rillenputz
 			{
 				try
 				{	
-					FMT = new FileFormat.Wave.WavFileFormat();
+					// Erst das Format prüfen; eine abgelehnte Datei ändert nichts an der geladenen.
+					FileFormat.Wave.WavFileFormat FMT_neu = new FileFormat.Wave.WavFileFormat();
+					FMT_neu.WAV_Format_lesen( openFileDialog_Wave.FileName );
+					if( ( ( FMT_neu.Channels != 1 ) && ( FMT_neu.Channels != 2 ) ) || ( FMT_neu.BitsPerSample != 16 ) || ( FMT_neu.SamplesPerSecond < 32000 ) )
+					{
+						Dialog.Meldungen.Meldung("Es können nur Dateien mit einer Samplerate zwischen 32 kHz und 48 kHz und einer Auglösung von 16 Bit mono oder stereo verarbeitet werden!", 0);
+						return;
+					}		
+					FMT = FMT_neu;
 					FileNameQuelle = openFileDialog_Wave.FileName;
-					FMT.WAV_Format_lesen( FileNameQuelle );
 					Wave_Beginn         = FMT.WaveBeginn;
 					Wave_Position       = Wave_Beginn;
 					if( Datei != null )
 					{
+						Datei.Close();
 						Datei = null;
 					}
 					Datei               = new FileStream( FileNameQuelle, FileMode.Open, FileAccess.Read, FileShare.Read, ( 64 * 1024 ), false );
@@ -1383,11 +1391,6 @@ namespace Rillenputz
 					BlockAlign     = FMT.BlockAlign;
 					SamplesPerSecond = FMT.SamplesPerSecond;
 					BitsPerSample    = FMT.BitsPerSample;
-					if( ( ( Channels != 1 ) && ( Channels != 2 ) ) || ( BitsPerSample != 16 ) || ( SamplesPerSecond < 32000 ) )
-					{
-						Dialog.Meldungen.Meldung("Es können nur Dateien mit einer Samplerate zwischen 32 kHz und 48 kHz und einer Auglösung von 16 Bit mono oder stereo verarbeitet werden!", 0);
-						return;
-					}		
 					V_PufferBytes  = LängeSampels * BlockAlign * 2; 
 					BufferDescription BufDiscription = new BufferDescription( WavFormat );
 					BufDiscription.GlobalFocus       = true;
@@ -1475,8 +1478,8 @@ namespace Rillenputz
 					checkBox_78.Checked             = false;
 					checkBox_Normalisieren.Checked  = false;
 					this.trackBar_Pegel.Value       = 0;
-					this.trackBar_Vorschau.SmallChange = Eingang.Length;
-					this.trackBar_Vorschau.LargeChange = Wave_Länge/200 * BlockAlign;
+					this.trackBar_Vorschau.SmallChange = Eingang.Length / BlockAlign;
+					this.trackBar_Vorschau.LargeChange = Wave_Länge/200 / BlockAlign;
 					this.trackBar_Vorschau.Maximum     = (Wave_Beginn+Wave_Länge)/BlockAlign;
 					this.trackBar_Vorschau.Minimum     = Wave_Beginn/BlockAlign;
 					this.trackBar_Vorschau.Value       = Wave_Beginn/BlockAlign;
@@ -1492,7 +1495,7 @@ namespace Rillenputz
 
 		private void menuItem_Datei_schließen_Click(object sender, System.EventArgs e)
 		{
-			if( VorschauPuffer.Status.Playing )
+			if( VorschauPuffer != null && VorschauPuffer.Status.Playing )
 			{
 				Vorschau_Stop(true);
 			}
@@ -2130,13 +2133,13 @@ namespace Rillenputz
 							this.equalizer.GriffWerte                   = this.ZustandAnwendung.EQ_GriffWerte;
 							this.checkBox_Normalisieren.Checked         = Zustand.Normalisieren;
 							this.trackBar_Pegel.Value                   = (int)(Zustand.Pegel * 2);
+							this.label_Einstellung.Text = "In Anwendung: " + s;
 							break;
 						}
 						Dialog.Meldungen.Meldung("Die gespeicherten Einstellungen wurden für eine andere Abtastrate erstellt und können nicht angewendet werden", 0);
 						break;
 					}
 				}
-				this.label_Einstellung.Text = "In Anwendung: " + s;
 			}
 			else
 			{
@@ -2536,6 +2539,16 @@ namespace Rillenputz
 			}
 			catch (Exception e)
 			{
+				if( Vorgaben != null )
+				{
+					try
+					{ // Close gibt die Datei auch frei, wenn das Leeren des Puffers erneut scheitert
+						Vorgaben.Close();
+					}
+					catch
+					{
+					}
+				}
 				Dialog.Meldungen.Meldung( e.Message, 0 );
 			}
 		}
@@ -2565,6 +2578,10 @@ namespace Rillenputz
 			}
 			catch (Exception e)
 			{
+				if( Vorgaben != null )
+				{
+					Vorgaben.Close();
+				}
 				Dialog.Meldungen.Meldung(e.Message, 0);
 			}
 		}

@@ -191,9 +191,23 @@ namespace Rillenputz.Tests
 		[Fact]
 		public void FalschesFormatWirdAbgelehnt()
 		{
-			Öffnen(WavSchreiben("22k.wav", 1, 22050, 5000, Ton), "OK");
+			string falsch = WavSchreiben("22k.wav", 1, 22050, 5000, Ton);
+			Öffnen(falsch, "OK");
 			Assert.Contains("Fehler", meldungen);
 			Assert.False(Feld<Button>("button_Vorschau").Enabled);
+
+			// eine geladene Datei bleibt geladen und wird gefiltert, wie sie ist
+			Öffnen(WavSchreiben("stereo.wav", 2, 44100, 20000, Ton));
+			Öffnen(falsch, "OK");
+			Assert.True(Feld<Button>("button_Vorschau").Enabled);
+			string ziel = Filtern();
+			var format = new FileFormat.Wave.WavFileFormat();
+			format.WAV_Format_lesen(ziel);
+			Assert.Equal(2, format.Channels);
+			Assert.Equal(44100, format.SamplesPerSecond);
+			short[] aus = WavLesen(ziel);
+			for (int i = 2048; i < 10000; i++)
+				Assert.InRange(aus[2 * (i + 2048)] - (short)Ton(i, 0), -1, 1);
 		}
 
 		[Fact]
