@@ -104,12 +104,12 @@ namespace Display
 			}
 			set 
 			{
-				schleppZeigerTrägheit = value;
-				// The value must be above 0; zero or a negative value throws.
-				if (schleppZeigerTrägheit <= 0)
+				// The value must be above 0; zero or a negative value throws and is not stored.
+				if (value <= 0)
 				{
 					throw new System.Exception ("Display.LevelMeter.dll     Die Schleppzeigerträgheit muß größer als 0 sein!");
 				}
+				schleppZeigerTrägheit = value;
 			}
 		}							// Regelt die Geschwindigkeit des Schleppzeigers
 		[Category ("LevelMeter"),
@@ -352,6 +352,10 @@ namespace Display
 
 			// Hintergaundelemente erzeugen (Hintergrund, Schleppzeigerlinien, Normalbalken, Übersteuerbalken) ________
 
+			if (Hintergrund != null)
+			{
+				Hintergrund.Dispose ();
+			}
 			Hintergrund = new Bitmap (Breite, Höhe);
 			Graphics zeichenfläche = Graphics.FromImage (Hintergrund);
 			Pen stift_Dünn = new Pen (color_Scale, 1);						// für Scale
@@ -364,7 +368,8 @@ namespace Display
 
 
 			// Hintergrund erzeugen
-			zeichenfläche.FillRectangle (new SolidBrush (this.BackColor), 0, 0, Breite, Höhe);	// Hintergrundscale
+			using (SolidBrush brush_Hintergrund = new SolidBrush (this.BackColor))
+				zeichenfläche.FillRectangle (brush_Hintergrund, 0, 0, Breite, Höhe);	// Hintergrundscale
 			zeichenfläche.DrawLine (stift_Dick, 0, Mitte, Breite, Mitte);						// Mittellinie
 
 			// Scale
@@ -450,8 +455,18 @@ namespace Display
 
 			// These strips are painted after the scale, so any scale drawing inside them is
 			// covered and they stay uniform behind the bars and peak markers.
-			zeichenfläche.FillRectangle (new SolidBrush (color_Balken_Hintergrund), 0, 0, Breite, BreiteBalken);	// Hintergrund Schleppzeigeranzeige Balken
-			zeichenfläche.FillRectangle (new SolidBrush (color_Balken_Hintergrund), 0, Höhe - BreiteBalken, Breite, BreiteBalken);	// Hintergrund Schleppzeigeranzeige Balken
+			SolidBrush brush_Balken = new SolidBrush (color_Balken_Hintergrund);
+			zeichenfläche.FillRectangle (brush_Balken, 0, 0, Breite, BreiteBalken);	// Hintergrund Schleppzeigeranzeige Balken
+			zeichenfläche.FillRectangle (brush_Balken, 0, Höhe - BreiteBalken, Breite, BreiteBalken);	// Hintergrund Schleppzeigeranzeige Balken
+			brush_Balken.Dispose ();
+			zeichenfläche.Dispose ();
+			stift_Dünn.Dispose ();
+			stift_Dick.Dispose ();
+			stift_Null.Dispose ();
+			brush_Dimmed.Dispose ();
+			brush_Über.Dispose ();
+			brush_Zahlen.Dispose ();
+			schrift.Dispose ();
 			// The scale lives in BackgroundImage; Paint only adds the bars and markers on top of
 			// it.
 			this.BackgroundImage = Hintergrund;
@@ -499,18 +514,27 @@ namespace Display
 			zeichenfläche.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 			
 
+			SolidBrush brush_Normal = new SolidBrush (color_Normal);
+			SolidBrush brush_Über = new SolidBrush (color_Über);
+			Pen stift_Rel = new Pen (color_Peak_Rel, 2);
+			Pen stift_Abs = new Pen (color_Peak_Abs, 2);
+
 			// Balken zeichnen
-			zeichenfläche.FillRectangle (new SolidBrush (color_Normal), Normal_1);			// links
-			zeichenfläche.FillRectangle (new SolidBrush (color_Normal), Normal_2);			// rechts
-			zeichenfläche.FillRectangle (new SolidBrush (color_Über), Über_1);				// links
-			zeichenfläche.FillRectangle (new SolidBrush (color_Über), Über_2);				// rechts
+			zeichenfläche.FillRectangle (brush_Normal, Normal_1);			// links
+			zeichenfläche.FillRectangle (brush_Normal, Normal_2);			// rechts
+			zeichenfläche.FillRectangle (brush_Über, Über_1);				// links
+			zeichenfläche.FillRectangle (brush_Über, Über_2);				// rechts
 
 			//Linien für Schleppzeiger zeichnen
-			zeichenfläche.DrawLine (new Pen (color_Peak_Rel, 2), SchleppRel1 [0], SchleppRel1 [1]);
-			zeichenfläche.DrawLine (new Pen (color_Peak_Rel, 2), SchleppRel2 [0], SchleppRel2 [1]);
-			zeichenfläche.DrawLine (new Pen (color_Peak_Abs, 2), SchleppAbs1 [0], SchleppAbs1 [1]);
-			zeichenfläche.DrawLine (new Pen (color_Peak_Abs, 2), SchleppAbs2 [0], SchleppAbs2 [1]);
+			zeichenfläche.DrawLine (stift_Rel, SchleppRel1 [0], SchleppRel1 [1]);
+			zeichenfläche.DrawLine (stift_Rel, SchleppRel2 [0], SchleppRel2 [1]);
+			zeichenfläche.DrawLine (stift_Abs, SchleppAbs1 [0], SchleppAbs1 [1]);
+			zeichenfläche.DrawLine (stift_Abs, SchleppAbs2 [0], SchleppAbs2 [1]);
 
+			brush_Normal.Dispose ();
+			brush_Über.Dispose ();
+			stift_Rel.Dispose ();
+			stift_Abs.Dispose ();
 			zeichenfläche.Dispose();		// Zeichenfläche wird aus Speicher entfernt
 		}
 

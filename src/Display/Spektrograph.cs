@@ -91,17 +91,18 @@ namespace Display
 			{
 				// The array passed in is kept, not copied, and the getter writes the current
 				// limits back into it. It needs at least three entries: lower, upper and maximum
-				// frequency. Rules: 0 < f_Max <= 96000, f_U >= 0, f_U < f_O <= f_Max.
+				// frequency. Rules: 0 < f_Max <= 96000, f_U >= 0, f_U < f_O <= f_Max. Refused
+				// limits are not stored.
+				if (value[2] <= 0 || value[2] > 96000)
+					throw new Exception("Display.Spektrograph.dll    Die Endfrequenz des Spektrums liegt nicht im zulässigen Bereich! (bis maximal 96000Hz)");
+				if (value[0] < 0)
+					throw new Exception("Display.Spektrograph.dll    Die kleinste darzustellenden Frequenz des Spektrums muß größer oder gleich 0 sein!");
+				if (value[1] <= value[0] || value[1] > value[2])
+					throw new Exception("Display.Spektrograph.dll    Die höchste darzustellenden Frequenz des Spektrums liegt nicht im zulässigen Bereich zwischen unterer und maximaler Frequenz!");
 				eckFrequenzen = value;
 				f_U = eckFrequenzen[0];
 				f_O = eckFrequenzen[1];
 				f_Max = eckFrequenzen[2];
-				if (f_Max <= 0 || f_Max > 96000)
-					throw new Exception("Display.Spektrograph.dll    Die Endfrequenz des Spektrums liegt nicht im zulässigen Bereich! (bis maximal 96000Hz)");
-				if (f_U < 0)
-					throw new Exception("Display.Spektrograph.dll    Die kleinste darzustellenden Frequenz des Spektrums muß größer oder gleich 0 sein!");
-				if (f_O <= f_U || f_O > f_Max)
-					throw new Exception("Display.Spektrograph.dll    Die höchste darzustellenden Frequenz des Spektrums liegt nicht im zulässigen Bereich zwischen unterer und maximaler Frequenz!");
 				Skale_erzeugen();
 			}
 		}
@@ -111,10 +112,11 @@ namespace Display
 			set
 			{
 				// Full scale for signed samples. 16 bits give 32768, the default; 8 bits give 128,
-				// the smallest value accepted.
-				auflösung_Y = Math.Pow(2, value-1);
-				if (auflösung_Y < 128 || auflösung_Y >= 2147483648.0)
+				// the smallest value accepted, 32 bits 2^31, the largest. A refused value is not
+				// stored.
+				if (value < 8 || value > 32)
 					throw new Exception("Display.Spektrograph.dll    Die Auflösung der Daten in Bit pro Sample und Kanal muß zwischen 8 und 32 liegen!");
+				auflösung_Y = Math.Pow(2, value-1);
 				Skale_erzeugen();
 			}
 		}
@@ -314,10 +316,12 @@ namespace Display
 			Font fontZahlen = new Font("Arial", 7);
 
 			// Hintergrund
-			g.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
+			using (Brush brushHintergrund = new SolidBrush(this.BackColor))
+				g.FillRectangle(brushHintergrund, this.ClientRectangle);
 
 			// Frequenzskale
-			g.FillRectangle(new SolidBrush(Color_Frequenzlineal), 0, Nullposition, Breite, Höhe);
+			using (Brush brushFrequenzlineal = new SolidBrush(Color_Frequenzlineal))
+				g.FillRectangle(brushFrequenzlineal, 0, Nullposition, Breite, Höhe);
 		
 			// Skalenparameter für amplitudenlineare Darstellung
 			Maßstab_Y_lin = Nullposition/auflösung_Y;
@@ -502,6 +506,12 @@ namespace Display
 					g.DrawString(amplitude.ToString() + " dB", fontZahlen, brushZahlen, 1, y_skale);
 				}
 			}
+			g.Dispose();
+			penMainLine.Dispose();
+			penSkale.Dispose();
+			penMainSkale.Dispose();
+			brushZahlen.Dispose();
+			fontZahlen.Dispose();
 			
 			// The scales are drawn once into this bitmap; Paint only adds the curves on top.
 			this.BackgroundImage = Hintergrund;
@@ -601,7 +611,7 @@ namespace Display
             }
 
 			// restlicher Kurve_1 ist gerade
-			for (; j < Breite; j++)
+			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
 				Kurve_1[j].Y = (float)Nullposition;
@@ -685,7 +695,7 @@ namespace Display
 			}
 
 			// restlicher Kurve_1 ist gerade
-			for (; j < Breite; j++)
+			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
 				Kurve_1[j].Y = (float)Nullposition;
@@ -718,8 +728,8 @@ namespace Display
 			double x = 0;
 		
 			// Anfangswerte
-			Kurve_1[0].X = (float)(-Offset);
-			Kurve_2[0].X = (float)(-Offset);
+			Kurve_1[0].X = 0;
+			Kurve_2[0].X = 0;
 
 			Kurve_1[0].Y = (float)(Nullposition - Daten[frequenzbeginn, 0]*Maßstab_Y_lin);
 			Kurve_2[0].Y = (float)(Nullposition - Daten[frequenzbeginn, 1]*Maßstab_Y_lin);
@@ -764,7 +774,7 @@ namespace Display
 			}
 
 			// restlicher Kurve_1 ist gerade
-			for (; j < Breite; j++)
+			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
 				Kurve_1[j].Y = (float)Nullposition;
@@ -797,8 +807,8 @@ namespace Display
 			double x = 0;
 		
 			// Anfangswerte
-			Kurve_1[0].X = (float)(-Offset);
-			Kurve_2[0].X = (float)(-Offset);
+			Kurve_1[0].X = 0;
+			Kurve_2[0].X = 0;
 
 			Kurve_1[0].Y = (float)(Math.Log10(auflösung_Y/(Daten[frequenzbeginn, 0]+1))*Maßstab_Y_log);
 			Kurve_2[0].Y = (float)(Math.Log10(auflösung_Y/(Daten[frequenzbeginn, 1]+1))*Maßstab_Y_log);
@@ -842,7 +852,7 @@ namespace Display
 			}
 
 			// restlicher Kurve_1 ist gerade
-			for (; j < Breite; j++)
+			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
 				Kurve_1[j].Y = (float)Nullposition;
@@ -887,10 +897,10 @@ namespace Display
 			System.Drawing.Graphics g = this.CreateGraphics();
 			g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
 			// Frozen curves are drawn first so the live ones lie on top.
-			g.DrawLines(new Pen(Color_1_fr, 1), Kurve_1_fr);
-			g.DrawLines(new Pen(Color_2_fr, 1), Kurve_2_fr);
-			g.DrawLines(new Pen(Color_1, 1), Kurve_1);
-			g.DrawLines(new Pen(Color_2, 1), Kurve_2);
+			using (Pen pen = new Pen(Color_1_fr, 1)) g.DrawLines(pen, Kurve_1_fr);
+			using (Pen pen = new Pen(Color_2_fr, 1)) g.DrawLines(pen, Kurve_2_fr);
+			using (Pen pen = new Pen(Color_1, 1)) g.DrawLines(pen, Kurve_1);
+			using (Pen pen = new Pen(Color_2, 1)) g.DrawLines(pen, Kurve_2);
 			g.Dispose();
 		}
 
@@ -908,8 +918,9 @@ namespace Display
 					// Integer arithmetic, so the frequency is a whole number of Hz. f_U 0, range
 					// 22050, X 256 and Breite 512 give 11025.
 					frequenz = f_U+Frequenzbereich*this.PointToClient(Control.MousePosition).X/Breite;
-					// The top edge gives 0 dB, half height about -6 dB.
-					amplitude = 20*Math.Log10((Nullposition - this.PointToClient(Control.MousePosition).Y)/(double)Nullposition);
+					// Kept positive like the distance on the log scale, since the tooltip puts the
+					// minus in front: the top edge gives 0 dB, half height about 6 dB below.
+					amplitude = -20*Math.Log10((Nullposition - this.PointToClient(Control.MousePosition).Y)/(double)Nullposition);
 				} 
 				else if (frequenzLinLog && !amplitudeLinLog)
 				{
@@ -930,7 +941,7 @@ namespace Display
 						// Inverse of the log axis mapping: X = 0 gives f_U, X = Breite gives f_O.
 						frequenz = System.Math.Pow(10, this.PointToClient(Control.MousePosition).X/(double)Breite*Math.Log10(f_O/(double)f_U)+Math.Log10(f_U));
 					}
-					amplitude = 20*Math.Log10((Nullposition - this.PointToClient(Control.MousePosition).Y)/(double)Nullposition);
+					amplitude = -20*Math.Log10((Nullposition - this.PointToClient(Control.MousePosition).Y)/(double)Nullposition);
 				}
 				else if (!frequenzLinLog && !amplitudeLinLog)
 				{

@@ -15,14 +15,15 @@ namespace Panel
 		private int längeReglerdaten = 2048;
 		public int LängeReglerdaten { set
 									{
-										längeReglerdaten = value;
-										int quotient = längeReglerdaten;
+										int quotient = value;
 										// Halves until the value is odd; only a power of two
 										// leaves 1. 2048 passes, while 1536 leaves 3 and throws.
-										while (quotient % 2 == 0)
+										// 0 stays 0 and is refused below.
+										while (quotient != 0 && quotient % 2 == 0)
 											quotient /= 2;
-										if (quotient > 1 || längeReglerdaten < 2)
+										if (quotient > 1 || value < 2)
 											throw new Exception("Panel.Equalizer.dll     Die Länge der Reglerdaten ist keine Potenz von 2 0der kleiner als 2!");
+										längeReglerdaten = value;
 										Skale_erzeugen();
 									}
 								  }
@@ -33,16 +34,17 @@ namespace Panel
 		public int[] Eckfrequenzen{ get { eckFrequenzen[0] = f_U; eckFrequenzen[1] = f_Max; return eckFrequenzen; }
 									set
 									{
+										// Rules: 0 < upper limit <= 96000 and 0 <= lower limit <
+										// upper limit. The array needs at least two elements.
+										// Refused limits are not stored.
+										if (value[1] <= 0 || value[1] > 96000)
+											throw new Exception("Display.Spektrograph.dll    Die Endfrequenz des Spektrums liegt nicht im zulässigen Bereich! (bis maximal 96000Hz)");
+										if (value[0] < 0 || value[0] >= value[1])
+											throw new Exception("Panel.Equalizer.dll    Die kleinste darzustellenden Frequenz des Spektrums von "+value[0].ToString()
+												+" liegt nicht zwischen 0 und der maximalen Frequenz!");
 										eckFrequenzen = value;
 										f_U = eckFrequenzen[0];
 										f_Max = eckFrequenzen[1];
-										// Rules: 0 < upper limit <= 96000 and 0 <= lower limit <
-										// upper limit. The array needs at least two elements.
-										if (f_Max <= 0 || f_Max > 96000)
-											throw new Exception("Display.Spektrograph.dll    Die Endfrequenz des Spektrums liegt nicht im zulässigen Bereich! (bis maximal 96000Hz)");
-										if (f_U < 0 || f_U >= f_Max)
-											throw new Exception("Panel.Equalizer.dll    Die kleinste darzustellenden Frequenz des Spektrums von "+f_U.ToString()
-												+" liegt nicht zwischen 0 und der maximalen Frequenz!");
 										Skale_erzeugen();
 									}
 								  }
@@ -224,8 +226,9 @@ namespace Panel
 			}
 			AnzahlKurvenAbschnitte *= 2;
 			GriffPositionen = new System.Drawing.Point[AnzahlKurvenAbschnitte+1];
-			// The handle table is replaced on every rebuild, so values set earlier through
-			// GriffWerte are discarded.
+			// The handle table is replaced on every rebuild; the values set on the handles are
+			// kept below as long as their number stays the same.
+			double[,] alteGriffWerte = griffWerte;
 			griffWerte = new double[AnzahlKurvenAbschnitte+1, 2];
 
 			Anfasser = new System.Drawing.Rectangle[AnzahlKurvenAbschnitte+1];
@@ -272,9 +275,11 @@ namespace Panel
 		
 		// ---------------	den Equalizer beschriften		
 		//Grafik löschen:
-			BackGraph.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
+			using (Brush Brush_Hintergrund = new SolidBrush(this.BackColor))
+				BackGraph.FillRectangle(Brush_Hintergrund, this.ClientRectangle);
 		// Hintergrund des Frequenzlineales:
-			BackGraph.FillRectangle(new SolidBrush(Color_Frequenzlineal),0, Höhe-FrequenzSkaleHöhe, Breite, Höhe);
+			using (Brush Brush_Frequenzlineal = new SolidBrush(Color_Frequenzlineal))
+				BackGraph.FillRectangle(Brush_Frequenzlineal,0, Höhe-FrequenzSkaleHöhe, Breite, Höhe);
 			float x=0;
 			int gr = f_U;	// Beschriftungszähler
 			// The counter steps 1..9, 10..90, 100..900 and so on, and x is recomputed from it
@@ -376,6 +381,20 @@ namespace Panel
 			}
 			
 
+			BackGraph.Dispose();
+			Pen_Nullinie.Dispose();
+			Pen_Scale.Dispose();
+			Pen_Scale2.Dispose();
+			Brushschwarz.Dispose();
+			Font_Schrift.Dispose();
+
+			if (alteGriffWerte != null && alteGriffWerte.Length == griffWerte.Length)
+			{
+				for (int i = 0; i <= AnzahlKurvenAbschnitte; i++)
+					griffWerte[i, 1] = alteGriffWerte[i, 1];
+				PunkteSetzen();
+			}
+			else
 				Reset();
 			this.BackgroundImage=Hintergrund;
 		}
@@ -443,11 +462,15 @@ namespace Panel
 				// Outlines go first, then the interiors are filled with the back colour to hide
 				// the curve inside each handle. The grabbed handle, when GriffFüllung is not -1,
 				// is filled solid.
-				dc.DrawRectangles(new Pen(ColorAnfasser, 2f), Anfasser);
-				dc.FillRectangles(new SolidBrush(this.BackColor), Anfasser);
+				using (Pen Pen_Anfasser = new Pen(ColorAnfasser, 2f))
+					dc.DrawRectangles(Pen_Anfasser, Anfasser);
+				using (Brush Brush_Hintergrund = new SolidBrush(this.BackColor))
+					dc.FillRectangles(Brush_Hintergrund, Anfasser);
 				if (GriffFüllung != -1)
-					dc.FillRectangle(new SolidBrush(ColorAnfasser), Anfasser[GriffFüllung]);
+					using (Brush Brush_Anfasser = new SolidBrush(ColorAnfasser))
+						dc.FillRectangle(Brush_Anfasser, Anfasser[GriffFüllung]);
 			}
+			p.Dispose();
 			dc.Dispose();
 		}
 		#endregion

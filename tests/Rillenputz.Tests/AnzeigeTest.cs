@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -49,10 +50,44 @@ namespace Rillenputz.Tests
 			Assert.Equal(0.1, equalizer.GriffWerte[12, 1], 9);
 		}
 
+		[Fact]
+		public void AbgelehnteWerteBleibenNichtStehen()
+		{
+			// 0 ließ die Prüfung auf Zweierpotenzen endlos halbieren
+			Assert.True(Task.Run(() => Assert.ThrowsAny<Exception>(() => equalizer.LängeReglerdaten = 0)).Wait(5000));
+			Assert.ThrowsAny<Exception>(() => equalizer.Eckfrequenzen = new[] { 20000, 100 });
+			Assert.Equal(new[] { 0, 22050 }, equalizer.Eckfrequenzen);
+			equalizer.Size = new Size(400, 200);
+			Assert.Equal(2048, equalizer.eq_werte_Werte.Length);
+		}
+
+		[Fact]
+		public void NeueSkaleBehältDieKurve()
+		{
+			double[,] griffe = equalizer.GriffWerte;
+			griffe[10, 1] = 2;
+			equalizer.GriffWerte = griffe;
+			equalizer.Size = new Size(600, 225);
+			equalizer.Farbe_Scale = Color.White;
+			Assert.Equal(2, equalizer.GriffWerte[10, 1]);
+			Assert.Equal(2, equalizer.eq_werte_Werte[32], 9);
+		}
+
 		int Griffposition(int griff)
 		{
 			var positionen = (Point[])typeof(Panel.Equalizer).GetField("GriffPositionen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(equalizer);
 			return positionen[griff].X;
+		}
+	}
+
+	public class SpektrographTest
+	{
+		[Fact]
+		public void AuflösungBisZweiunddreißigBit()
+		{
+			var spektrograph = new Display.Spektrograph();
+			spektrograph.Auflösung_Amplitude = 32;
+			Assert.ThrowsAny<Exception>(() => spektrograph.Auflösung_Amplitude = 33);
 		}
 	}
 
@@ -93,6 +128,16 @@ namespace Rillenputz.Tests
 			Assert.True(über2.IsEmpty);
 			Assert.Equal(levelMeter.Height - normal2.Height, normal2.Y);
 			Assert.InRange(normal2.Width, 1, nullPos - 1);
+		}
+
+		[Fact]
+		public void NeueSkaleGibtDasAlteBildFrei()
+		{
+			levelMeter.AmplitudeLinLog = true;
+			Image alt = levelMeter.BackgroundImage;
+			levelMeter.Size = new Size(300, 60);
+			Assert.NotSame(alt, levelMeter.BackgroundImage);
+			Assert.Throws<ArgumentException>(() => alt.Width);
 		}
 
 		[Fact]
