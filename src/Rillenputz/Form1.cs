@@ -1619,7 +1619,7 @@ namespace Rillenputz
 				Sampels_holen();
 				Entfenstern = false;
 				Sampels_holen();
-				if( Normalisieren == false )
+				if( ( Normalisieren == false ) && ( timer1.Enabled == true ) )
 				{
 					for( int i=0; i < Ausgang_V.Length; i++ )
 					{
@@ -1628,8 +1628,8 @@ namespace Rillenputz
 					}
 				}
 			}
-			if( ( Vorschau == false ) && ( Ausführen == false ))
-			{
+			if( ( Vorschau == false ) && ( Ausführen == false ) && ( timer1.Enabled == true ) )
+			{ // nicht nach einem Fehler, der den Timer schon angehalten hat
 				timer1.Stop();				
 				Schreiber.Close();
 				DateiGefiltert.Close();
@@ -1725,6 +1725,10 @@ namespace Rillenputz
 			catch (Exception exc)
 			{				
 				Vorschau_Stop(true);
+				if( Ausführen == true )
+				{ // Filtern abbrechen
+					Filter_Ausführen();
+				}
 				Dialog.Meldungen.Meldung("Abspielfehler!   " + exc.Message, 0);
 			}
 		}
@@ -1831,6 +1835,9 @@ namespace Rillenputz
 					this.button_Ausführen.Text = "Ausführen";
 					this.Spektrograph.Delete();
 					this.Ausführen = false;
+					Normalisieren = false;
+					Maximum       = 0;
+					Faktor        = 0.5 * Math.Pow( 10, ZustandAnwendung.Pegel/20.0);
 				}
 			}
 			catch (Exception exc)
@@ -1863,6 +1870,9 @@ namespace Rillenputz
 				this.button_Ausführen.Text = "Ausführen";
 				this.Spektrograph.Delete();
 				this.Ausführen = false;
+				Normalisieren = false;
+				Maximum       = 0;
+				Faktor        = 0.5 * Math.Pow( 10, ZustandAnwendung.Pegel/20.0);
 				Dialog.Meldungen.Meldung( exc.Message, 0 );
 			}
 		}

@@ -230,6 +230,15 @@ namespace Rillenputz.Tests
 			Assert.Equal(anfang + 40000, schieber.Value);
 			Klick("button_Vorschau_Click");
 			Assert.Equal("Vorschau", Feld<Button>("button_Vorschau").Text);
+
+			// ein Lesefehler hält die Vorschau an, ohne eine Filterung abzuschließen
+			antworten.Enqueue("OK");
+			Klick("button_Vorschau_Click");
+			Feld<FileStream>("Datei").Close();
+			Pumpen(() => antworten.Count == 0, 5000);
+			Pumpen(() => false, 300);
+			Assert.Contains("Fehler", meldungen);
+			Assert.Equal("Vorschau", Feld<Button>("button_Vorschau").Text);
 		}
 
 		[Fact]
@@ -279,6 +288,20 @@ namespace Rillenputz.Tests
 			// die lauteste Stelle auf Vollaussteuerung, der rechte Kanal im selben Verhältnis
 			Assert.InRange(aus.Max(w => Math.Abs((int)w)), 32767, 32768);
 			Assert.InRange(Enumerable.Range(0, aus.Length / 2).Max(i => Math.Abs((int)aus[2 * i + 1])), 3000 * 32768 / 8000 - 50, 3000 * 32768 / 8000 + 50);
+
+			// ein Ziel, das sich nicht anlegen lässt, lässt das Normalisieren nicht eingeschaltet
+			Öffnen(WavSchreiben("wieder.wav", 2, 44100, 20000, Ton));
+			Feld<CheckBox>("checkBox_Normalisieren").Checked = true;
+			antworten.Enqueue("Name=" + Path.Combine(ordner, "fehlt", "x.wav"));
+			antworten.Enqueue("Save");
+			antworten.Enqueue("OK");
+			Klick("button_Ausführen_Click");
+			Pumpen(() => antworten.Count == 0, 5000);
+			Assert.Contains("Fehler", meldungen);
+			Feld<CheckBox>("checkBox_Normalisieren").Checked = false;
+			aus = WavLesen(Filtern());
+			for (int i = 2048; i < 10000; i++)
+				Assert.InRange(aus[2 * (i + 2048)] - (short)Ton(i, 0), -1, 1);
 		}
 
 		[Fact]
@@ -302,15 +325,37 @@ namespace Rillenputz.Tests
 		public void AbbrechenLöschtDieTeildatei()
 		{
 			Öffnen(WavSchreiben("lang.wav", 2, 44100, 441000, Ton));
+			Feld<CheckBox>("checkBox_Normalisieren").Checked = true;
 			antworten.Enqueue("Save");
 			Klick("button_Ausführen_Click");
 			string ziel = Feld<SaveFileDialog>("saveFileDialog_Wave").FileName;
 			Pumpen(() => false, 300);
 			Assert.Equal("Abbrechen", Feld<Button>("button_Ausführen").Text);
+			Assert.Equal("Analysieren", Feld<StatusBarPanel>("statusBarPanel_Status").Text);
 			Assert.True(File.Exists(ziel));
 			Klick("button_Ausführen_Click");
 			Assert.False(File.Exists(ziel));
 			Assert.Equal("Ausführen", Feld<Button>("button_Ausführen").Text);
+
+			// ein Lesefehler bricht ebenso ab
+			antworten.Enqueue("Save");
+			antworten.Enqueue("OK");
+			Klick("button_Ausführen_Click");
+			Pumpen(() => false, 300);
+			Feld<FileStream>("Datei").Close();
+			Pumpen(() => antworten.Count == 0, 5000);
+			Pumpen(() => false, 300);
+			Assert.Contains("Fehler", meldungen);
+			Assert.DoesNotContain(meldungen, m => m.Contains("Fertig"));
+			Assert.False(File.Exists(ziel));
+			Assert.Equal("Ausführen", Feld<Button>("button_Ausführen").Text);
+			Assert.True(Feld<TabControl>("tabControl_Einstellung").Enabled);
+
+			// nach den Abbrüchen beim Analysieren wird ohne Normalisieren nicht mehr normalisiert
+			Öffnen(WavSchreiben("quelle.wav", 2, 44100, 20000, Ton));
+			short[] aus = WavLesen(Filtern());
+			for (int i = 2048; i < 10000; i++)
+				Assert.InRange(aus[2 * (i + 2048)] - (short)Ton(i, 0), -1, 1);
 		}
 
 		[Fact]
