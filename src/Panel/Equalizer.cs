@@ -58,7 +58,7 @@ namespace Panel
 		/// <summary>
 		/// This is the live array, and it is replaced whenever the scale is rebuilt.
 		/// </summary>
-		public double[] eq_werte_Werte { get { return eq_werte; } }
+		public double[] EQ_Werte { get { return eq_werte; } }
 
 		public double[,] GriffWerte { get { return griffWerte; }
 									  // Keeps the caller's array itself. Column 0 holds the bin
@@ -156,11 +156,11 @@ namespace Panel
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(64)), ((System.Byte)(0)));
 			this.Name = "Equalizer";
 			this.Size = new System.Drawing.Size(512, 200);
-			this.Resize += new System.EventHandler(this.Spektrograph_Resize);
+			this.Resize += new System.EventHandler(this.Equalizer_Resize);
 			this.Paint += new System.Windows.Forms.PaintEventHandler(this.Equalizer_Paint);
-			this.BackColorChanged += new System.EventHandler(this.Spektrograph_BackColorChanged);
+			this.BackColorChanged += new System.EventHandler(this.Equalizer_BackColorChanged);
 			this.DoubleClick += new System.EventHandler(this.Equalizer_DoubleClick);
-			this.ParentChanged += new System.EventHandler(this.Spektrograph_ParentChanged);
+			this.ParentChanged += new System.EventHandler(this.Equalizer_ParentChanged);
 			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Equalizer_MouseMove);
 			this.MouseWheel += new MouseEventHandler(this.Equalizer_MouseWheel);
 			this.MouseDown +=new MouseEventHandler(this.Equalizer_MouseDown);
@@ -168,12 +168,12 @@ namespace Panel
 		#endregion
 
 		#region Event_Handling
-		private void Spektrograph_ParentChanged(object sender, System.EventArgs e)
+		private void Equalizer_ParentChanged(object sender, System.EventArgs e)
 		{
 			Skale_erzeugen();
 		}
 
-		private void Spektrograph_Resize(object sender, System.EventArgs e)
+		private void Equalizer_Resize(object sender, System.EventArgs e)
 		{
 			Skale_erzeugen();
 
@@ -181,7 +181,7 @@ namespace Panel
 		/// <summary>
 		/// The background bitmap bakes in the back colour and the size, so these events rebuild it.
 		/// </summary>
-		private void Spektrograph_BackColorChanged(object sender, EventArgs e)
+		private void Equalizer_BackColorChanged(object sender, EventArgs e)
 		{
 			Skale_erzeugen();
 		}

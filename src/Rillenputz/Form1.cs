@@ -1879,7 +1879,7 @@ namespace Rillenputz
 
 		private void Filtern()
 		{
-			denoiser.EQ_Werte = equalizer.eq_werte_Werte;
+			denoiser.EQ_Werte = equalizer.EQ_Werte;
 			FFT_Komplex = Transform.Transformieren( WaveTrans.TransformierenInvers(declick.Entknacken( WaveTrans.Transformieren( Sampels ) ) ));
 			FFT_Betrag       = Transform.FFT_Betrag( FFT_Komplex );
 			FFT_Betrag_Halb  = Transform.FFT_BetragFalten( FFT_Betrag );

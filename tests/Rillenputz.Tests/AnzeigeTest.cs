@@ -24,7 +24,7 @@ namespace Rillenputz.Tests
 			Assert.Equal(32, griffe[10, 0]);
 			griffe[10, 1] = 2;
 			equalizer.GriffWerte = griffe;
-			double[] eq = equalizer.eq_werte_Werte;
+			double[] eq = equalizer.EQ_Werte;
 			Assert.Equal(1, eq[24], 9);
 			Assert.Equal(1.5, eq[28], 9);
 			Assert.Equal(2, eq[32], 9);
@@ -33,7 +33,7 @@ namespace Rillenputz.Tests
 			Assert.Equal(1, eq[1000], 9);
 
 			equalizer.Reset();
-			Assert.All(equalizer.eq_werte_Werte, w => Assert.Equal(1, w));
+			Assert.All(equalizer.EQ_Werte, w => Assert.Equal(1, w));
 		}
 
 		[Fact]
@@ -58,7 +58,7 @@ namespace Rillenputz.Tests
 			Assert.ThrowsAny<Exception>(() => equalizer.Eckfrequenzen = new[] { 20000, 100 });
 			Assert.Equal(new[] { 0, 22050 }, equalizer.Eckfrequenzen);
 			equalizer.Size = new Size(400, 200);
-			Assert.Equal(2048, equalizer.eq_werte_Werte.Length);
+			Assert.Equal(2048, equalizer.EQ_Werte.Length);
 		}
 
 		[Fact]
@@ -70,7 +70,7 @@ namespace Rillenputz.Tests
 			equalizer.Size = new Size(600, 225);
 			equalizer.Farbe_Scale = Color.White;
 			Assert.Equal(2, equalizer.GriffWerte[10, 1]);
-			Assert.Equal(2, equalizer.eq_werte_Werte[32], 9);
+			Assert.Equal(2, equalizer.EQ_Werte[32], 9);
 		}
 
 		int Griffposition(int griff)
