@@ -285,28 +285,28 @@ namespace Display
 			this.BackColor = System.Drawing.Color.Black;
 			this.Name = "LevelMeter";
 			this.Size = new System.Drawing.Size (384, 72);
-			this.Resize += new System.EventHandler (this.Spektrograph_Resize);
+			this.Resize += new System.EventHandler (this.LevelMeter_Resize);
 			this.Paint += new System.Windows.Forms.PaintEventHandler (this.LevelMeter_Paint);
-			this.BackColorChanged += new System.EventHandler (this.Spektrograph_BackColorChanged);
+			this.BackColorChanged += new System.EventHandler (this.LevelMeter_BackColorChanged);
 			this.DoubleClick += new System.EventHandler (this.LevelMeter_DoubleClick);
-			this.ParentChanged += new System.EventHandler (this.Spektrograph_ParentChanged);
+			this.ParentChanged += new System.EventHandler (this.LevelMeter_ParentChanged);
 
 		}
 		#endregion
 		/// <summary>
 		/// Parent, size and back colour changes all rebuild the background bitmap.
 		/// </summary>
-		private void Spektrograph_ParentChanged(object sender, System.EventArgs e)
+		private void LevelMeter_ParentChanged(object sender, System.EventArgs e)
 		{
 			Skale_erzeugen ();
 		}
 
-		private void Spektrograph_Resize(object sender, System.EventArgs e)
+		private void LevelMeter_Resize(object sender, System.EventArgs e)
 		{
 			Skale_erzeugen ();
 		}
 
-		private void Spektrograph_BackColorChanged(object sender, System.EventArgs e)
+		private void LevelMeter_BackColorChanged(object sender, System.EventArgs e)
 		{
 			Skale_erzeugen ();
 		}
