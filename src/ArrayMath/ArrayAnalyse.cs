@@ -124,12 +124,12 @@ namespace ArrayMath
         /// <param name="Eingang1">der erste Mittelungsdatensatz</param>
         /// <param name="Eingang2">der zweite Mittelungsdatensatz</param>
         public double[] ArithmetischeMittelwerte(double[] Eingang1, double[] Eingang2) {
-            int Ranang1 = Eingang1.Length;
-            int Ranang2 = Eingang2.Length;
-            if (Ranang1 != Ranang2) throw
+            int Länge1 = Eingang1.Length;
+            int Länge2 = Eingang2.Length;
+            if (Länge1 != Länge2) throw
                 new Exception("ArrayMath.ArrayAnalyse.dll     Die Länge beider Eingangsarrays muß gleich sein!");
-            double[] Ausgang = new double[Ranang1];
-            for (int i = 0; i < Ranang1; i++) {
+            double[] Ausgang = new double[Länge1];
+            for (int i = 0; i < Länge1; i++) {
                 Ausgang[i] = 0.5 * (Eingang1[i] + Eingang2[i]);
             }
             return Ausgang;
@@ -140,15 +140,14 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang1">der erste Mittelungsdatensatz</param>
         /// <param name="Eingang2">der zweite Mittelungsdatensatz</param>
-        public double[] HarmonischeMittelwerte(double[] Eingang1, double[] Eingang2) {
-            int Ranang1 = Eingang1.Length;
-            int Ranang2 = Eingang2.Length;
-            if (Ranang1 != Ranang2) throw
+        public double[] GeometrischeMittelwerte(double[] Eingang1, double[] Eingang2) {
+            int Länge1 = Eingang1.Length;
+            int Länge2 = Eingang2.Length;
+            if (Länge1 != Länge2) throw
                 new Exception("ArrayMath.ArrayAnalyse.dll     Die Länge beider Eingangsarrays muß gleich sein!");
-            double[] Ausgang = new double[Ranang1];
-            for (int i = 0; i < Ranang1; i++) {
-                // This is the geometric mean sqrt(a·b), not a harmonic mean; a negative product
-                // gives NaN.
+            double[] Ausgang = new double[Länge1];
+            for (int i = 0; i < Länge1; i++) {
+                // A negative product gives NaN.
                 Ausgang[i] = Math.Sqrt(Eingang1[i] * Eingang2[i]);
             }
             return Ausgang;
@@ -156,7 +155,7 @@ namespace ArrayMath
 
         #endregion
 
-        #region lokale üüberbeseitigung
+        #region lokale Extrema
 
         /// <summary>
         /// Verbindet zwei aufeinanderfolgende lokale Minima durch lineare interpolation
@@ -292,13 +291,11 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double AbsolutesMaximum(double[,] Eingang) {
-            // GetLength(0) counts rows, despite the name Spalte; the scan covers all cells either
-            // way.
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
             double Max = Eingang[0, 0];
-            for (int j = 0; j < Zeilen; j++)
-                for (int i = 0; i < Spalte; i++)
+            for (int j = 0; j < Spalten; j++)
+                for (int i = 0; i < Zeilen; i++)
                     Max = Math.Max(Max, Eingang[i, j]);
             return Max;
         }
@@ -319,11 +316,11 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double AbsolutesMinimum(double[,] Eingang) {
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
             double Min = Eingang[0, 0];
-            for (int j = 0; j < Zeilen; j++)
-                for (int i = 0; i < Spalte; i++)
+            for (int j = 0; j < Spalten; j++)
+                for (int i = 0; i < Zeilen; i++)
                     Min = Math.Min(Min, Eingang[i, j]);
             return Min;
         }
@@ -333,15 +330,14 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double[] AbsoluteMaxima(double[,] Eingang) {
-            // Spalte is the first dimension, so each result covers one index of the second
-            // dimension, i.e. one column, e.g. a 3x2 matrix gives 2 values.
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
-            double[] Max = new double[Zeilen];
-            for (int j = 0; j < Zeilen; j++) {
+            // Each result covers one column, e.g. a 3x2 matrix gives 2 values.
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
+            double[] Max = new double[Spalten];
+            for (int j = 0; j < Spalten; j++) {
                 Max[j] = Eingang[0, j];
                 // Starting at i=0 compares the first cell with itself; this is harmless.
-                for (int i = 0; i < Spalte; i++) Max[j] = Math.Max(Max[j], Eingang[i, j]);
+                for (int i = 0; i < Zeilen; i++) Max[j] = Math.Max(Max[j], Eingang[i, j]);
             }
             return Max;
         }
@@ -351,12 +347,12 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double[] AbsoluteMinima(double[,] Eingang) {
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
-            double[] Min = new double[Zeilen];
-            for (int j = 0; j < Zeilen; j++) {
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
+            double[] Min = new double[Spalten];
+            for (int j = 0; j < Spalten; j++) {
                 Min[j] = Eingang[0, j];
-                for (int i = 0; i < Spalte; i++) Min[j] = Math.Min(Min[j], Eingang[i, j]);
+                for (int i = 0; i < Zeilen; i++) Min[j] = Math.Min(Min[j], Eingang[i, j]);
             }
             return Min;
         }
@@ -378,12 +374,12 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double AbsolutesMaximumBetrag(double[,] Eingang) {
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
             // The maximum absolute value is returned, so the sign of the original element is lost.
             double Max = Math.Abs(Eingang[0, 0]);
-            for (int j = 0; j < Zeilen; j++)
-                for (int i = 0; i < Spalte; i++)
+            for (int j = 0; j < Spalten; j++)
+                for (int i = 0; i < Zeilen; i++)
                     Max = Math.Max(Max, Math.Abs(Eingang[i, j]));
             return Max;
         }
@@ -404,11 +400,11 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double AbsolutesMinimumBetrag(double[,] Eingang) {
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
             double Min = Math.Abs(Eingang[0, 0]);
-            for (int j = 0; j < Zeilen; j++)
-                for (int i = 0; i < Spalte; i++)
+            for (int j = 0; j < Spalten; j++)
+                for (int i = 0; i < Zeilen; i++)
                     Min = Math.Min(Min, Math.Abs(Eingang[i, j]));
             return Min;
         }
@@ -418,12 +414,12 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double[] AbsoluteMaximaBetrag(double[,] Eingang) {
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
-            double[] Max = new double[Zeilen];
-            for (int j = 0; j < Zeilen; j++) {
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
+            double[] Max = new double[Spalten];
+            for (int j = 0; j < Spalten; j++) {
                 Max[j] = Math.Abs(Eingang[0, j]);
-                for (int i = 0; i < Spalte; i++) Max[j] = Math.Max(Max[j], Math.Abs(Eingang[i, j]));
+                for (int i = 0; i < Zeilen; i++) Max[j] = Math.Max(Max[j], Math.Abs(Eingang[i, j]));
             }
             return Max;
         }
@@ -433,12 +429,12 @@ namespace ArrayMath
         /// </summary>
         /// <param name="Eingang">der eingangsvektor</param>
         public double[] AbsoluteMinimaBetrag(double[,] Eingang) {
-            int Spalte = Eingang.GetLength(0);
-            int Zeilen = Eingang.GetLength(1);
-            double[] Min = new double[Zeilen];
-            for (int j = 0; j < Zeilen; j++) {
+            int Zeilen = Eingang.GetLength(0);
+            int Spalten = Eingang.GetLength(1);
+            double[] Min = new double[Spalten];
+            for (int j = 0; j < Spalten; j++) {
                 Min[j] = Math.Abs(Eingang[0, j]);
-                for (int i = 0; i < Spalte; i++) Min[j] = Math.Min(Min[j], Math.Abs(Eingang[i, j]));
+                for (int i = 0; i < Zeilen; i++) Min[j] = Math.Min(Min[j], Math.Abs(Eingang[i, j]));
             }
             return Min;
         }
