@@ -28,7 +28,6 @@ namespace ArrayMath
             double[] arr = new double[Elementzahl];
             if (Elementzahl <= 0) throw
                 new Exception("ArrayMath.ArrayAnalyse.dll     Die Elementezahl muß größer als 0 sein!");
-            arr = new double[Elementzahl];
             for (int i = 0; i < Elementzahl; i++) {
                 // Each sample is (1 - cos(2πi/N)) / N, so the samples sum to exactly 1 and a
                 // smoothing with this kernel keeps the mean level. Example N=4: 0, 0.25, 0.5,
