@@ -83,11 +83,11 @@ namespace Transformationen.FFT
       JSIN = new double[FFT_Länge];
       // Step is pi/(N/2) = 2*pi/N. For N=8 that is pi/4, giving the 4 angles 0, pi/4, pi/2, 3pi/4.
       // Pi itself is never reached.
-      double Winkel_Abstand = Math.PI/(double)FFT_Länge;
+      double Winkel_Abstand = Math.PI/FFT_Länge;
       double winkel = 0;
       for (Int32 w = 0; w < FFT_Länge; w++)
       {
-        winkel  = (double)w*Winkel_Abstand;
+        winkel  = w*Winkel_Abstand;
         COS[w]  = Math.Cos(winkel);
         JSIN[w] = Math.Sin(winkel);
       }
@@ -138,8 +138,8 @@ namespace Transformationen.FFT
             // Gauss curve centred at N/2 with sigma N/6. The factor 6/sqrt(2*pi) makes the peak
             // about 2.39 and the area about N.
             Fenster[i] = 
-              ((double)6/(Math.Sqrt(2*Math.PI)))*
-              Math.Exp((-1)*(Math.Pow(((double)i - Sampellänge/2d)/(Sampellänge/6d),2)/2));
+              (6/Math.Sqrt(2*Math.PI))*
+              Math.Exp((-1)*(Math.Pow((i - Sampellänge/2d)/(Sampellänge/6d),2)/2));
           } 
           break;
         
@@ -472,8 +472,6 @@ namespace Transformationen.FFT
     /// aus Betrag und Phase</returns>
     public double[,] BetragPhase_zu_Komplex(double[] Betrag, double[] Phase)
     {
-      double Re = 0;
-      double Im = 0;
       double[,] FFT_Komplex = new double[Sampellänge,2];
       // Both arrays must have the full sample length. Halved arrays from the *_halb methods are
       // rejected.
@@ -481,12 +479,8 @@ namespace Transformationen.FFT
       {
         for (Int32 i = 0; i < Sampellänge; i++)
         {
-          // Despite their names, Re holds the magnitude and Im holds the angle. They are turned
-          // back into real and imaginary parts below.
-          Re = Betrag[i];
-          Im = Phase[i];
-          FFT_Komplex[i,0] = Re*Math.Cos(Im);
-          FFT_Komplex[i,1] = Re*Math.Sin(Im);
+          FFT_Komplex[i,0] = Betrag[i]*Math.Cos(Phase[i]);
+          FFT_Komplex[i,1] = Betrag[i]*Math.Sin(Phase[i]);
         }
         return FFT_Komplex;
       }
