@@ -99,22 +99,22 @@ namespace FileFormat.Wave
 			byte[] b = new byte[4];
 
 			Datei = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read, 32768, false);
-			Datei.Seek(0, 0);
+			Datei.Seek(0, SeekOrigin.Begin);
 
 			// Searches byte by byte, so a marker need not be at offset 0. A match in sample data
 			// inside the first 8 KB would be taken as the header.
 			for (int StartByte = 0; StartByte <= 8192; StartByte++)
 			{
-				Datei.Seek(StartByte, 0);
+				Datei.Seek(StartByte, SeekOrigin.Begin);
 				Datei.Read(b, 0, b.Length);
 				if (b[0] == 82 && b[1] == 73 && b[2] == 70 && b[3] == 70)
 				{
-					Datei.Seek(StartByte + 4, 0);
+					Datei.Seek(StartByte + 4, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					// Adds 8 because the RIFF size excludes the marker and the size field.
 					// Example: size bytes 24 08 00 00 give 2084 + 8 = 2092.
 					lengthFile = b[0] + (256 * b[1]) + (65536 * b[2]) + (16777216 * b[3]) + 8;
-					Datei.Seek(StartByte + 8, 0);
+					Datei.Seek(StartByte + 8, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					datei_Typ = (b[0] + (256 * b[1]) + (65536 * b[2]) + (16777216 * b[3]));
 					RIFF = true;
@@ -123,25 +123,25 @@ namespace FileFormat.Wave
 			}
 			for (int StartByte = 0; StartByte <= 8192; StartByte++)
 			{
-				Datei.Seek(StartByte, 0);
+				Datei.Seek(StartByte, SeekOrigin.Begin);
 				Datei.Read(b, 0, b.Length);
 				if (b[0] == 102 && b[1] == 109 && b[2] == 116 && b[3] == 32)
 				{
 					// Reads the channel count at marker + 10. The bytes at marker + 8 (format tag)
 					// are skipped and never checked, so a non-PCM file passes.
-					Datei.Seek(StartByte + 10, 0);
+					Datei.Seek(StartByte + 10, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					channels = (b[0] + (256 * b[1]));
-					Datei.Seek(StartByte + 12, 0);
+					Datei.Seek(StartByte + 12, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					samplesPerSecond = b[0] + (256 * b[1]) + (65536 * b[2]) + (16777216 * b[3]);
-					Datei.Seek(StartByte + 16, 0);
+					Datei.Seek(StartByte + 16, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					bytesPerSecond = b[0] + (256 * b[1]) + (65536 * b[2]) + (16777216 * b[3]);
-					Datei.Seek(StartByte + 20, 0);
+					Datei.Seek(StartByte + 20, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					bytesPerSample = b[0] + (256 * b[1]);
-					Datei.Seek(StartByte + 22, 0);
+					Datei.Seek(StartByte + 22, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					bitsPerSample = b[0] + (256 * b[1]);
 					fmt = true;
@@ -150,13 +150,13 @@ namespace FileFormat.Wave
 			}
 			for (int StartByte = 0; StartByte <= 8192; StartByte++)
 			{
-				Datei.Seek(StartByte, 0);
+				Datei.Seek(StartByte, SeekOrigin.Begin);
 				Datei.Read(b, 0, b.Length);
 				if (b[0] == 100 && b[1] == 97 && b[2] == 116 && b[3] == 97)
 				{
 					// Samples start after the 4-byte marker and the 4-byte length field.
 					waveBeginn = StartByte + 8;
-					Datei.Seek(StartByte + 4, 0);
+					Datei.Seek(StartByte + 4, SeekOrigin.Begin);
 					Datei.Read(b, 0, b.Length);
 					waveLength = b[0] + (256 * b[1]) + (65536 * b[2]) + (16777216 * b[3]);
 					data = true;
@@ -253,7 +253,7 @@ namespace FileFormat.Wave
 			// FileShare.ReadWrite lets the file stay open elsewhere while the header is
 			// overwritten.
 			Datei = new FileStream(FileName, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 64, false);
-			Datei.Seek(0, 0);
+			Datei.Seek(0, SeekOrigin.Begin);
 			Datei.Write(b, 0, b.Length);
 			Datei.Close();
 		}
