@@ -2164,7 +2164,7 @@ namespace Rillenputz
 		{
 			if( textBox_Einstellung.Text != "" )
 			{
-				Boolean bolÜbersxreiben = false;
+				Boolean bolÜberschreiben = false;
 				int intIndex    = 0;
 				Einstellung Zustand = new Einstellung();
 				Einstellung Zustand_neu = new Einstellung();
@@ -2197,7 +2197,7 @@ namespace Rillenputz
 				{
 					if ( listBox_Einstellung.Items[i].ToString() == textBox_Einstellung.Text )
 					{
-						bolÜbersxreiben = true;
+						bolÜberschreiben = true;
 						for (int j=0; j<Zustände.Count;j++)
 						{
 							Zustand = (Einstellung)Zustände[j];
@@ -2210,7 +2210,7 @@ namespace Rillenputz
 						break;
 					}
 				}
-				if (bolÜbersxreiben == false)
+				if (bolÜberschreiben == false)
 				{
 					listBox_Einstellung.Items.Add( textBox_Einstellung.Text );
 					Zustände.Add( Zustand_neu );
