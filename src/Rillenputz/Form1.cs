@@ -1517,7 +1517,7 @@ namespace Rillenputz
 			menuItem_Datei_speichern.Enabled = false;
 			button_Vorschau.Enabled    = false;
 			button_Ausführen.Enabled   = false;	
-			this.trackBar_Vorschau.Value = (int)(Wave_Beginn/BlockAlign);
+			this.trackBar_Vorschau.Value = Wave_Beginn/BlockAlign;
 			this.trackBar_Vorschau.Enabled     = false;
 			progressBar.Value          = Wave_Beginn;
 			checkBox_Rauschprobe.Checked    = false;
@@ -1708,7 +1708,7 @@ namespace Rillenputz
 				{ // Mono
 					for ( int i= 0; i < LängeSampels; i++) 
 					{
-						Sampels[i,0] = (short)((int)Eingang[BlockAlign*i] + 256 * (int)Eingang[BlockAlign * i + 1] );
+						Sampels[i,0] = (short)(Eingang[BlockAlign*i] + 256 * Eingang[BlockAlign * i + 1] );
 						Sampels[i,1] = 0;
 				    }
 				}
@@ -1716,8 +1716,8 @@ namespace Rillenputz
 				{ // Stereo
 					for ( int i= 0; i < LängeSampels; i++) 
 					{
-						Sampels[i,0] = (short)((int)Eingang[BlockAlign * i    ] + 256 * (int)Eingang[BlockAlign * i + 1] );
-						Sampels[i,1] = (short)((int)Eingang[BlockAlign * i + 2] + 256 * (int)Eingang[BlockAlign * i + 3] );
+						Sampels[i,0] = (short)(Eingang[BlockAlign * i    ] + 256 * Eingang[BlockAlign * i + 1] );
+						Sampels[i,1] = (short)(Eingang[BlockAlign * i + 2] + 256 * Eingang[BlockAlign * i + 3] );
 					}
 				}
 				Filtern();
@@ -1774,7 +1774,7 @@ namespace Rillenputz
 							checkBox_R.Enabled               = false;
 							checkBox_L.Enabled               = false;
 							this.trackBar_Vorschau.Enabled   = false;
-							this.trackBar_Vorschau.Value     = (int)(Wave_Beginn/BlockAlign);
+							this.trackBar_Vorschau.Value     = Wave_Beginn/BlockAlign;
 							button_Vorschau.Enabled          = false;
 							button_Ausführen.Text            = "Abbrechen";
 							checkBox_Rauschprobe.Checked     = false;
