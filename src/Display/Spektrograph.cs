@@ -439,7 +439,7 @@ namespace Display
 					{
 						if (frequenzwert == 10)
 						{
-							g.DrawLine(penMainSkale, (float)zähler, 0, zähler, Höhe);
+							g.DrawLine(penMainSkale, zähler, 0, zähler, Höhe);
 							g.DrawString(frequenzwert.ToString() + " Hz", fontZahlen, brushZahlen, zähler+1, Höhe-23);
 						} 
 						else
@@ -454,7 +454,7 @@ namespace Display
 					{
 						if (frequenzwert == 1)
 						{
-							g.DrawLine(penMainSkale, (float)zähler, 0, zähler, Höhe);
+							g.DrawLine(penMainSkale, zähler, 0, zähler, Höhe);
 							g.DrawString(frequenzwert.ToString() + " Hz", fontZahlen, brushZahlen, zähler+1, Höhe-23);
 						} 
 						else
@@ -614,9 +614,9 @@ namespace Display
 			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
-				Kurve_1[j].Y = (float)Nullposition;
+				Kurve_1[j].Y = Nullposition;
 				Kurve_2[j].X = (float)x;
-				Kurve_2[j].Y = (float)Nullposition;
+				Kurve_2[j].Y = Nullposition;
 			}
 
 			// Display aktualisieren
@@ -698,9 +698,9 @@ namespace Display
 			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
-				Kurve_1[j].Y = (float)Nullposition;
+				Kurve_1[j].Y = Nullposition;
 				Kurve_2[j].X = (float)x;
-				Kurve_2[j].Y = (float)Nullposition;
+				Kurve_2[j].Y = Nullposition;
 			}
 
 			// Display aktualisieren
@@ -777,9 +777,9 @@ namespace Display
 			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
-				Kurve_1[j].Y = (float)Nullposition;
+				Kurve_1[j].Y = Nullposition;
 				Kurve_2[j].X = (float)x;
-				Kurve_2[j].Y = (float)Nullposition;
+				Kurve_2[j].Y = Nullposition;
 			}
 
 			// Display aktualisieren
@@ -855,9 +855,9 @@ namespace Display
 			for (j++; j < Breite; j++)
 			{
 				Kurve_1[j].X = (float)x;
-				Kurve_1[j].Y = (float)Nullposition;
+				Kurve_1[j].Y = Nullposition;
 				Kurve_2[j].X = (float)x;
-				Kurve_2[j].Y = (float)Nullposition;
+				Kurve_2[j].Y = Nullposition;
 			}
 			this.Invalidate(false);
 		}

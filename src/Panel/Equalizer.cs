@@ -331,18 +331,18 @@ namespace Panel
 				{ // 20 30 40...70 80 90
 					if (gr == 10)
 					{
-						BackGraph.DrawLine(Pen_Scale2, (float)x, 0, x, Höhe);
+						BackGraph.DrawLine(Pen_Scale2, x, 0, x, Höhe);
 						BackGraph.DrawString(gr.ToString() +" Hz", Font_Schrift, Brushschwarz, x+1, Höhe-23);
 					}
 					else
-						BackGraph.DrawLine(Pen_Scale, x, (int)(Höhe-10), x, Höhe);
+						BackGraph.DrawLine(Pen_Scale, x, Höhe-10, x, Höhe);
 					gr += 10;
 				}
 				if (gr >= 0 && gr < 10)
 				{ // 1 2 3...8 9
 					if (gr == 1)
 					{
-						BackGraph.DrawLine(Pen_Scale2, (float)x, (int)0, x, Höhe);
+						BackGraph.DrawLine(Pen_Scale2, x, 0, x, Höhe);
 						BackGraph.DrawString(gr.ToString() +" Hz", Font_Schrift, Brushschwarz, x+1, Höhe-23);
 					}
 					else
