@@ -20,8 +20,6 @@ namespace Filter
 				{
 					throw new Exception("Filter.Denoiser.dll         Glätten muß zwischen 2 und einem Achtel der Länge des zu bearbeitenden Arrays liegen!");
 				}
-				glättungsfolge = new double[glätten];
-				// The array allocated on the line above is replaced by this result.
 				glättungsfolge = arrayAnalyse.CosinusimpulsErzeugen(glätten);
 			}
 		}
