@@ -558,7 +558,7 @@ namespace Display
 			//speichert, ob mehr als ein Wert gefunden wurde der auf gleicher x-Koordinate liegt
 			bool speicherung = false;
 
-			double flag = 0;
+			double letztesX = 0;
 			double max_wert1 = 0;
 			double max_wert2 = 0;
 
@@ -577,7 +577,7 @@ namespace Display
 				x = delta_i*(n-frequenzbeginn);
 				//schreibe aktuellen Wert, wenn Abstand passt
 				//sonst suche Spitzenwert
-				if (x-flag >= 1)
+				if (x-letztesX >= 1)
 				{
 					j++;
 					Kurve_1[j].X = (float)x;
@@ -599,7 +599,7 @@ namespace Display
                         Kurve_2[j].Y = (float)(Nullposition - Daten[n, 1] * Maßstab_Y_lin);
                     }
 
-					flag = x;
+					letztesX = x;
 				} 
 				//suche Maximalwert in der Gruppe von Werten, die die gleiche Bildkoordinate betreffen würden
 				else
@@ -638,7 +638,7 @@ namespace Display
 			//speichert, ob mehr als ein Wert gefunden wurde der auf gleicher x-Koordinate liegt
 			bool speicherung = false;
 
-			double flag = 0;
+			double letztesX = 0;
 			// This start value is larger than any Log10(auflösung_Y/(v+1)) with v >= 0, so the
 			// first bin of a group always replaces it. The smallest log value is the loudest bin,
 			// because y grows downward.
@@ -662,7 +662,7 @@ namespace Display
 				x = delta_i*(n-frequenzbeginn);
 				//schreibe aktuellen Wert, wenn Abstand passt
 				//sonst suche Spitzenwert
-				if (x-flag >= 1)
+				if (x-letztesX >= 1)
 				{
 					j++;
 					Kurve_1[j].X = (float)x;
@@ -683,7 +683,7 @@ namespace Display
 						Kurve_2[j].Y = (float)(System.Math.Log10(auflösung_Y/(Daten[n, 1]+1))*Maßstab_Y_log);
 					}
 				
-					flag = x;
+					letztesX = x;
 				} 
 				//suche Maximalwert in der Gruppe von Werten, die die gleiche Bildkoordinate betreffen würden
 				else
@@ -721,7 +721,7 @@ namespace Display
 			//speichert, ob mehr als ein Wert gefunden wurde der auf gleicher x-Koordinate liegt
 			bool speicherung = false;
 
-			double flag = 0;
+			double letztesX = 0;
 			double max_wert1 = 0;
 			double max_wert2 = 0;
 
@@ -741,7 +741,7 @@ namespace Display
 				x = Maßstab_X_log*Math.Log10(n*delta_f)-Offset;
 				//schreibe aktuellen Wert, wenn Abstand passt
 				//sonst suche Spitzenwert
-				if (x-flag >= 1)
+				if (x-letztesX >= 1)
 				{
 					j++;
 					Kurve_1[j].X = (float)x;
@@ -762,7 +762,7 @@ namespace Display
 						Kurve_2[j].Y = (float)(Nullposition - Daten[n, 1]*Maßstab_Y_lin);
 					}
 				
-					flag = x;
+					letztesX = x;
 				} 
 				//suche Maximalwert in der Gruppe von Werten, die die gleiche Bildkoordinate betreffen würden
 				else
@@ -800,7 +800,7 @@ namespace Display
 			//speichert, ob mehr als ein Wert gefunden wurde der auf gleicher x-Koordinate liegt
 			bool speicherung = false;
 
-			double flag = 0;
+			double letztesX = 0;
 			double min_wert1 = auflösung_Y;
 			double min_wert2 = auflösung_Y;
 
@@ -819,7 +819,7 @@ namespace Display
 				x = Maßstab_X_log*Math.Log10(n*delta_f)-Offset;
 				//schreibe aktuellen Wert, wenn Abstand passt
 				//sonst suche Spitzenwert
-				if (x-flag >= 1)
+				if (x-letztesX >= 1)
 				{
 					j++;
 					Kurve_1[j].X = (float)x;
@@ -840,7 +840,7 @@ namespace Display
 						Kurve_2[j].Y = (float)(System.Math.Log10(auflösung_Y/(Daten[n, 1]+1))*Maßstab_Y_log);
 					}
 				
-					flag = x;
+					letztesX = x;
 				} 
 				//suche Maximalwert in der Gruppe von Werten, die die gleiche Bildkoordinate betreffen würden
 				else
